@@ -17,6 +17,18 @@ public class MainMenuUIManager : MonoBehaviour {
     // Use this for initialization
     void Start () {
         this.mainMenu.gameObject.SetActive(true);
+
+        // First launch: every level gets its time limit, and levels and cars after the first are locked.
+        if (PlayerPrefs.GetFloat("Level1Time") == 0)
+        {
+            for (int number = 1; number <= 15; number++)
+            {
+                PlayerPrefs.SetFloat("Level" + number + "Time", 120);
+                PlayerPrefs.SetInt("Level" + number + "Locked", number == 1 ? 0 : 1);
+                PlayerPrefs.SetInt("car" + number + "Locked", number == 1 ? 0 : 1);
+            }
+            PlayerPrefs.Save();
+        }
 	
 	}
 	
