@@ -20,13 +20,14 @@ public class Store : MonoBehaviour {
     }
 
     /// <summary>
-    /// Shows the reward message and refreshes the display; the stored cash is only read here.
+    /// Shows the reward message, adds the 100 bucks to the stored cash and refreshes the display.
     /// </summary>
     public void userCompletedChartboostVideo() {
-        GameObject.Find("PopUpManager").GetComponent<PopUpManager>().DisplayPopUp();
-        GameObject.Find("PopUpManager").GetComponent<PopUpManager>().popUpHeadingText.text = "Congratulations";
-        GameObject.Find("PopUpManager").GetComponent<PopUpManager>().popUpMessageText.text = "You have earned 100 bucks";
+        GameObject.Find("PopupManager").GetComponent<PopUpManager>().DisplayPopUp();
+        GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpHeadingText.text = "Congratulations";
+        GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpMessageText.text = "You have earned 100 bucks";
 
+        PlayerPrefs.SetInt("CurrentCash", PlayerPrefs.GetInt("CurrentCash") + 100);
         updateMyBucks();
     }
 
