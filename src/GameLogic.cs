@@ -170,6 +170,7 @@ public class GameLogic : MonoBehaviour {
         if (this.istimerStarted && PlayerPrefs.GetInt("modeSelected") == 2)
         {
             this.timer = this.timer - Time.deltaTime;
+            this.timeSpentInGame += Time.deltaTime;
             // Abs keeps the display from showing negative signs once the timer passes zero.
             string minutes = Mathf.Abs(Mathf.Floor(this.timer / 60)).ToString("00");
             string seconds = Mathf.Abs(Mathf.Floor(this.timer % 60)).ToString("00");
@@ -180,7 +181,6 @@ public class GameLogic : MonoBehaviour {
             // before scene 4 loads.
             if (this.timer <= 0)
             {
-                this.timeSpentInGame += Time.deltaTime;
                 GameObject car = FindObjectOfType<RCCCarControllerV2>().gameObject;
                 car.GetComponent<RCCCarControllerV2>().enabled = false;
                 StartCoroutine(this.levelEnded());
@@ -195,6 +195,7 @@ public class GameLogic : MonoBehaviour {
     IEnumerator levelEnded()
     {
         yield return new WaitForSeconds(2f);
+        PlayerPrefs.SetFloat("timeSpentInGame", this.timeSpentInGame);
         Application.LoadLevel(4);
          
     }
