@@ -60,7 +60,7 @@ public static class Main
         RCCCarControllerV2 car = UnityEngine.Object.FindObjectOfType<RCCCarControllerV2>();
         if (!g || !car)
         {
-            Console.WriteLine("no car and active gate " + gate);
+            Console.WriteLine("no car, or no active gate " + gate);
             return;
         }
         foreach (Component c in g.components.ToArray())
