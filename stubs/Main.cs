@@ -15,6 +15,12 @@ public static class Main
     {
         Engine.Reset();
         Engine.Load(0);
+        Play(input);
+    }
+
+    // The commands, one a line, until quit or the end of the input.
+    public static void Play(TextReader input)
+    {
         string line;
         while (!Engine.quit && (line = input.ReadLine()) != null)
         {
