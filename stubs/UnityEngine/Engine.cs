@@ -26,7 +26,7 @@ namespace UnityEngine
         public static bool quit;
 
         // Calls a message (Awake, Start, Update, OnDestroy, OnTriggerEnter...) if the component has one.
-        public static void Send(Component c, string message, params object[] args)
+        internal static void Send(Component c, string message, params object[] args)
         {
             (Type, string) key = (c.GetType(), message);
             if (!messages.TryGetValue(key, out MethodInfo method))
@@ -41,7 +41,7 @@ namespace UnityEngine
         }
 
         // As in the engine, a script's exception is reported and the game goes on.
-        public static void Call(Component c, MethodInfo method, object[] args)
+        internal static void Call(Component c, MethodInfo method, object[] args)
         {
             try
             {
@@ -190,7 +190,7 @@ namespace UnityEngine
         }
 
         // Takes a built object tree out of the scene, to be instantiated later.
-        public static GameObject Prefab(GameObject g)
+        internal static GameObject Prefab(GameObject g)
         {
             objects.Remove(g);
             foreach (Transform child in g.transform)
