@@ -69,10 +69,11 @@ public static class Main
             Console.WriteLine("no car, or no active gate " + gate);
             return;
         }
+        Collider carCollider = car.GetComponent<Collider>();
         foreach (Component c in g.components.ToArray())
         {
-            Engine.Send(c, "OnTriggerEnter", car.GetComponent<Collider>());
-            Engine.Send(c, "OnTriggerExit", car.GetComponent<Collider>());
+            Engine.Send(c, "OnTriggerEnter", carCollider);
+            Engine.Send(c, "OnTriggerExit", carCollider);
         }
     }
 

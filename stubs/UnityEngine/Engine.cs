@@ -61,7 +61,7 @@ namespace UnityEngine
             Time.now += Time.deltaTime;
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (!b.started && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed)
+                if (!b.started && Runs(b))
                 {
                     b.started = true;
                     Send(b, "Start");
@@ -70,7 +70,7 @@ namespace UnityEngine
             action?.Invoke();
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (b.started && b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed)
+                if (b.started && Runs(b))
                 {
                     Send(b, "Update");
                 }
@@ -97,6 +97,12 @@ namespace UnityEngine
             {
                 Load(levelToLoad);
             }
+        }
+
+        // Enabled, on an active object that is still there.
+        private static bool Runs(MonoBehaviour b)
+        {
+            return b.enabled && b.gameObject.activeInHierarchy && !b.gameObject.destroyed;
         }
 
         private static List<MonoBehaviour> Behaviours()
