@@ -171,16 +171,16 @@ public class GameLogic : MonoBehaviour {
         {
             this.timer = this.timer - Time.deltaTime;
             this.timeSpentInGame += Time.deltaTime;
-            // Abs keeps the display from showing negative signs once the timer passes zero.
-            string minutes = Mathf.Abs(Mathf.Floor(this.timer / 60)).ToString("00");
-            string seconds = Mathf.Abs(Mathf.Floor(this.timer % 60)).ToString("00");
+            // Past zero the display holds at 00:00.
+            string minutes = Mathf.Abs(Mathf.Floor(Mathf.Max(this.timer, 0) / 60)).ToString("00");
+            string seconds = Mathf.Abs(Mathf.Floor(Mathf.Max(this.timer, 0) % 60)).ToString("00");
             string timeString = minutes + ":" + seconds;
             this.text_timer.text = timeString;
 
-            // Runs every frame while at or below zero, so levelEnded may start several times
-            // before scene 4 loads.
+            // Stopping the timer starts levelEnded only once.
             if (this.timer <= 0)
             {
+                this.istimerStarted = false;
                 GameObject car = FindObjectOfType<RCCCarControllerV2>().gameObject;
                 car.GetComponent<RCCCarControllerV2>().enabled = false;
                 StartCoroutine(this.levelEnded());

@@ -175,8 +175,7 @@ public class MainMenuUIManager : MonoBehaviour {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().playSound();
 
 
-        // A level is gated on the car lock key with the same number, not the level key.
-        if(PlayerPrefs.GetInt("car" + levelNumber + "Locked") == 1)
+        if(PlayerPrefs.GetInt("Level" + levelNumber + "Locked") == 1)
         {
             GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpHeadingText.text = "LOCKED";
             GameObject.Find("PopupManager").GetComponent<PopUpManager>().popUpMessageText.text = "This level is locked! Complete previous levels to unlock this level.";

@@ -110,6 +110,9 @@ public class GameTests
         Then("levelBackPressed");
         Assert.True(Shown("SelectMode"));
         Assert.False(Shown("SelectLevel"));
+        // The level's own lock decides, whatever the car with that number.
+        PlayerPrefs.SetInt("Level3Locked", 0);
+        Assert.Contains("scene 1", Then("modeSelected 2", "levelSelected 3"));
     }
 
     [Fact]
@@ -147,7 +150,7 @@ public class GameTests
         Assert.DoesNotContain("scene 4", Play(Level1, "wait 125.5"));
         Assert.False(UnityEngine.Object.FindObjectOfType<RCCCarControllerV2>().enabled);
         Assert.Contains("scene 4", Then("wait 1"));
-        Assert.Equal("Your Time: 122", TextOf("TimeSpentText"));
+        Assert.Equal("Your Time: 120", TextOf("TimeSpentText"));
         Play("playPressed", "NextButtonPressed", "modeSelected 1", "wait 10");
         Assert.Equal("02:00", UnityEngine.Object.FindObjectOfType<GameLogic>().text_timer.text);
     }
