@@ -169,11 +169,11 @@ public class GameLogic : MonoBehaviour {
         // The limit only counts down in mode 2.
         if (this.istimerStarted && PlayerPrefs.GetInt("modeSelected") == 2)
         {
-            this.timer = this.timer - Time.deltaTime;
+            // Held at zero, so the display ends at 00:00.
+            this.timer = Mathf.Max(this.timer - Time.deltaTime, 0);
             this.timeSpentInGame += Time.deltaTime;
-            // Past zero the display holds at 00:00.
-            string minutes = Mathf.Abs(Mathf.Floor(Mathf.Max(this.timer, 0) / 60)).ToString("00");
-            string seconds = Mathf.Abs(Mathf.Floor(Mathf.Max(this.timer, 0) % 60)).ToString("00");
+            string minutes = Mathf.Abs(Mathf.Floor(this.timer / 60)).ToString("00");
+            string seconds = Mathf.Abs(Mathf.Floor(this.timer % 60)).ToString("00");
             string timeString = minutes + ":" + seconds;
             this.text_timer.text = timeString;
 
