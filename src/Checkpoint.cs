@@ -65,7 +65,7 @@ public class Checkpoint : MonoBehaviour {
         {
             // Disabling the controller stops player input during the 2 second delay before scene
             // 3.
-            FindObjectOfType<RCCCarControllerV2>().gameObject.GetComponent<RCCCarControllerV2>().enabled = false;
+            FindObjectOfType<RCCCarControllerV2>().enabled = false;
             StartCoroutine(this.levelEnded());
         }
         else

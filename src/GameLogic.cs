@@ -181,8 +181,7 @@ public class GameLogic : MonoBehaviour {
             if (this.timer <= 0)
             {
                 this.istimerStarted = false;
-                GameObject car = FindObjectOfType<RCCCarControllerV2>().gameObject;
-                car.GetComponent<RCCCarControllerV2>().enabled = false;
+                FindObjectOfType<RCCCarControllerV2>().enabled = false;
                 StartCoroutine(this.levelEnded());
             }
 
