@@ -11,7 +11,7 @@ public class Store : MonoBehaviour {
 
     private void Start() {
         int myBucks = PlayerPrefs.GetInt("CurrentCash");
-        this.myBucksIndicator.text = string.Empty + myBucks;
+        this.myBucksIndicator.text = myBucks.ToString();
     }
 
     // Update is called once per frame
@@ -33,7 +33,7 @@ public class Store : MonoBehaviour {
 
     public void updateMyBucks() {
         int myBucks = PlayerPrefs.GetInt("CurrentCash");
-        this.myBucksIndicator.text = string.Empty + myBucks;
+        this.myBucksIndicator.text = myBucks.ToString();
     }
 
 }
