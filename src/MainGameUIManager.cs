@@ -94,18 +94,18 @@ public class MainGameUIManager : MonoBehaviour {
         {
             if (child.gameObject.name == "Cameras_Views")
             {
-                foreach (Transform childc in child)
+                foreach (Transform cameraView in child)
                 {
-                    if (childc.gameObject.name == "camera_" + this.currentCameraPosition)
+                    if (cameraView.gameObject.name == "camera_" + this.currentCameraPosition)
                     {
                         if (enableCamera==true)
                         {
-                            childc.gameObject.SetActive(true);
+                            cameraView.gameObject.SetActive(true);
                            
                         }
                         else
                         {
-                            childc.gameObject.SetActive(false);
+                            cameraView.gameObject.SetActive(false);
                         }
                     }
                 }
